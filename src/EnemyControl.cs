@@ -127,11 +127,11 @@ public class EnemyControl : MonoBehaviour {
         {
             if (FailTimes / 3 % 2 == 0)
             {
-                FacebookAds._instance.ShowRewardedVideo(null);
+                AndroidManager.ShowVideoAds(null);
             }
             else
             {
-                FacebookAds._instance.ShowInterstitial();
+                AndroidManager.ShowIntersAds();
             }
         }
         PlayerPrefs.Save();
