@@ -47,6 +47,8 @@ public static class Player
 		}
 		else if (words[0] == "wait" && words.Length > 1)
 			Host.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+		else if (words[0] == "show" && words.Length > 1 && GameObject.Find(words[1]) == null)
+			Console.WriteLine("no active object " + words[1]);
 		else if (words[0] == "show")
 			Show(words.Length > 1 ? GameObject.Find(words[1]) : null);
 		else if (words[0] == "quit")

@@ -44,7 +44,7 @@ public class BoostPanel : PanelCore
     }
     void OnClickMore()
     {
-
+        AndroidManager.ShowMoreGamesAds();
     }
     void OnClickBuy(MyButton my)
     {

@@ -174,6 +174,13 @@ public class EnemyControl : MonoBehaviour {
 		{
 			sprites = GameControl.Instance.NormalEnemyBody;
 			Sprite[] headsprites = GameControl.Instance.NormalEnemyHead;
+			GameObject head = Instantiate(EnemyParticle, m_trans.position, Quaternion.identity);
+			head.GetComponent<SpriteRenderer>().sprite = headsprites[EnemyIndex];
+		}
+		for (int i = 0; i < sprites.Length; i++)
+		{
+			GameObject part = Instantiate(EnemyParticle, m_trans.position, Quaternion.identity);
+			part.GetComponent<SpriteRenderer>().sprite = sprites[i];
 		}
 		GameControl.Instance.EnemyCreator._EnemyNum--;
 		GameControl.score++;

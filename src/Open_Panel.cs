@@ -14,7 +14,7 @@ public class Open_Panel : PanelCore
     int days;
     protected override void OnAwake()
     {
-       
+        AndroidManager.Create();
         // Needs an object named "SoundManager" with an AudioSource in the scene.
         musicManager = GameObject.Find("SoundManager").GetComponent<AudioSource>();
         // "music" is inverted: 0 means sound on, and so does the default when the key is unset. 1
@@ -50,7 +50,7 @@ public class Open_Panel : PanelCore
     }
     void OnClickMore()
     {
-
+        AndroidManager.ShowMoreGamesAds();
     }
     void OnClickMusic()
     {

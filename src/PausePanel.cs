@@ -44,10 +44,22 @@ public class PausePanel : PanelCore
     }
     void OnClickMusic()
     {
-
+        // The same inverted "music" key as Open_Panel: 1 means muted.
+        AudioSource musicManager = GameObject.Find("SoundManager").GetComponent<AudioSource>();
+        if (PlayerPrefs.GetInt("music") == 0)
+        {
+            musicManager.volume = 0;
+            PlayerPrefs.SetInt("music", 1);
+        }
+        else
+        {
+            musicManager.volume = 1;
+            PlayerPrefs.SetInt("music", 0);
+        }
+        PlayerPrefs.Save();
     }
     void OnClickMore()
     {
-
+        AndroidManager.ShowMoreGamesAds();
     }
 }

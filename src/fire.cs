@@ -70,6 +70,9 @@ public class fire : MonoBehaviour
 
 			timer += Time.deltaTime;
 			yield return null;
+			if (!Down && !GameControl.Instance.Burned) {
+				FireDown ();
+			}
 		}
 	}
 
