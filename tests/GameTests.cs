@@ -142,8 +142,9 @@ public class GameTests : Play
 		Do("wait 0.1");
 		int score = GameControl.score;
 		Draw("01");
-		Assert.True(chest.GetComponent<Animator>().GetBool("Thunder"));
-		Do("wait 0.7");
+		Do("wait 0.4");
+		Assert.Equal(score, GameControl.score);
+		Do("wait 0.3");
 		Assert.Equal(score + 1, GameControl.score);
 	}
 

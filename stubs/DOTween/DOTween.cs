@@ -7,7 +7,7 @@ using DG.Tweening.Core;
 
 namespace DG.Tweening
 {
-	public enum Ease { Linear, OutBack, OutCubic }
+	public enum Ease { OutBack, OutCubic }
 
 	public delegate void TweenCallback();
 

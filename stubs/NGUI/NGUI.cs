@@ -7,7 +7,7 @@ public class BetterList<T>
 {
 	List<T> m_items = new List<T>();
 	public int size { get { return m_items.Count; } }
-	public T this[int i] { get { return m_items[i]; } set { m_items[i] = value; } }
+	public T this[int i] { get { return m_items[i]; } }
 	public void Add(T item) { m_items.Add(item); }
 }
 
@@ -49,7 +49,7 @@ public class UIWidget : MonoBehaviour
 
 public class UIBasicSprite : UIWidget
 {
-	public enum Flip { Nothing, Horizontally, Vertically, Both }
+	public enum Flip { Nothing, Horizontally }
 
 	public Flip flip;
 }

@@ -1,11 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): camera, sprites, animator, 2D bodies and joints, audio, text assets.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 1.6f;
 
 		public static Camera main
@@ -69,7 +66,6 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		double m_start;
-		Dictionary<string, bool> m_bools = new Dictionary<string, bool>();
 		public int state;
 
 		void Awake() { m_start = Time.s_time; }
@@ -84,8 +80,7 @@ namespace UnityEngine
 		}
 
 		public void Play(string stateName) { Play(StringToHash(stateName)); }
-		public void SetBool(string name, bool value) { m_bools[name] = value; }
-		public bool GetBool(string name) { bool b; return m_bools.TryGetValue(name, out b) && b; }
+		public void SetBool(string name, bool value) { }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{

@@ -226,7 +226,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void Report(Exception e)
+		internal static void Report(Exception e)
 		{
 			string at = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
 			Console.WriteLine(e.GetType().Name + ": " + e.Message + " " + at);

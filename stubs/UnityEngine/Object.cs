@@ -60,8 +60,6 @@ namespace UnityEngine
 		internal bool m_keep;
 		internal List<Component> m_components = new List<Component>();
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -76,7 +74,6 @@ namespace UnityEngine
 			}
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_active; } }
 
 		public bool activeInHierarchy
@@ -172,7 +169,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
@@ -338,7 +334,6 @@ namespace UnityEngine
 		}
 
 		public void Translate(Vector3 translation) { localPosition += translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 eulers) { rotation = Quaternion.Euler(rotation.eulerAngles + eulers); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 	}
