@@ -141,13 +141,13 @@ namespace UnityEngine
 				}
 			}
 			doomed.Clear();
-			routines.RemoveAll(co => co.owner.m_destroyed);
 			if (levelToLoad >= 0)
 			{
 				int level = levelToLoad;
 				levelToLoad = -1;
 				LoadScene(level);
 			}
+			routines.RemoveAll(co => co.owner.m_destroyed);
 		}
 
 		static void Kill(GameObject go)
