@@ -367,6 +367,7 @@ public static class Scenes
 		NButton("Quit", playing.PauseMenuPanel.gameObject, playing, "QuitDown");
 		playing.GameOverMenuPanel = Make("GameOverMenu", nmenu, typeof(UIPanel)).GetComponent<UIPanel>();
 		playing.GameOverMenuPanel.alpha = 0;
+		NButton("Replay", playing.GameOverMenuPanel.gameObject, playing, "ReplayDown");
 		NButton("Shop", playing.GameOverMenuPanel.gameObject, playing, "ShopBtnDown");
 		Tagged("CurrentScore", "CurrentScore", typeof(UIPanel)).transform.parent = nmenu.transform;
 		Tagged("BestScore", "BestScore", typeof(UIPanel)).transform.parent = nmenu.transform;

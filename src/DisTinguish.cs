@@ -138,13 +138,6 @@ public class DisTinguish : MonoBehaviour
         }
 
         PointNum.RemoveAt(0);
-        if (PointNum.Count > 0)
-        {
-            for (int i = 0; i < PointNum.Count; i++)
-            {
-                PointNum[i] -= LineNum;
-            }
-        }
     }
 
 }

@@ -251,7 +251,7 @@ public class EnemyCreateControl : MonoBehaviour {
             {
                 yield return null;
             }
-		}while(GameControl.gamestate == GameState.Playing);
+		}while(GameControl.gamestate != GameState.GameOver);
 	}
 
 	void CreateItemChest()

@@ -37,5 +37,7 @@ public class GameOverPanel : PanelCore
     }
     void OnClickStore()
     {
+        ClosePanel();
+        FindObjectOfType<PlayingMenuControl>().ShopBtnDown();
     }
 }

@@ -13,7 +13,7 @@ public class PlayingMenuControl : MonoBehaviour {
 		if (PauseMenuPanel.alpha == 1f)
 		{
 			PauseMenuPanel.alpha = 0f;
-			Blend.SetActive(true);
+			Blend.SetActive(false);
 			GameControl.gamestate = GameState.Playing;
 			Time.timeScale = 1;
 		}

@@ -52,6 +52,21 @@ public class GameTests : Play
 	}
 
 	[Fact]
+	public void DotsOfStrokesDrawnBackToBackAllGo()
+	{
+		StartGame("start=1");
+		Draw("Circle");
+		Draw("Horizline");
+		Draw("Vertline");
+		Assert.NotEqual(0, GameObject.Find("LinePos").transform.childCount);
+		Do("wait 0.2");
+		Draw("Circle");
+		Do("wait 0.2");
+		Assert.Equal(0, GameObject.Find("LinePos").transform.childCount);
+		Assert.DoesNotContain("Exception", Log);
+	}
+
+	[Fact]
 	public void J9_LandedEnemyEndsTheGameAndEveryThirdFailureShowsAnAd()
 	{
 		StartGame("FailTimes=2");

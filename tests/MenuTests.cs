@@ -52,7 +52,7 @@ public class MenuTests : Play
 	[Fact]
 	public void J5_OptionMenuPausesAndSwapsSpriteSets()
 	{
-		Do("wait 0.1", "click Option");
+		Do("wait 5.1", "click Option");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(140f / 255f, Get<UISprite>("StartMenu/Mask").color.a);
 		Do("click Audio", "click Music");

@@ -74,27 +74,32 @@ public class PanelTests : Play
 	[Fact]
 	public void J20_PlayingMenuPausesResumesReplaysShopsAndQuits()
 	{
-		StartGame();
-		Do("click Menu");
+		StartGame("start=1", "prop2=1");
+		Do("wait 14", "click Menu");
 		Assert.Equal(1, Get<UIPanel>("PauseMenu").alpha);
+		Assert.NotNull(GameObject.Find("PlayingMenu/Blend"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(GameState.Menu, GameControl.gamestate);
 		Do("click Menu");
 		Assert.Equal(0, Get<UIPanel>("PauseMenu").alpha);
+		Assert.Null(GameObject.Find("PlayingMenu/Blend"));
 		Assert.Equal(GameState.Playing, GameControl.gamestate);
+		Do("click Prop2", "wait 10");
+		Assert.NotEqual(0, GameObject.Find("EnemyList").transform.childCount);
 		Do("click Menu", "click PauseMenu/Play");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(GameObject.Find("PlayingMenu/Blend"));
-		GameControl old = GameControl.Instance;
-		Do("click PauseMenu/Replay", "wait 0.1");
-		Assert.NotSame(old, GameControl.Instance);
-		Do("click Shop");
-		Assert.Equal(1, Get<UIPanel>("ShopMenu").alpha);
-		Do("wait 1", "click ShopQuit");
+		WaitFor("Canvas/GameOverPanel", 25);
+		Do("click StoreBtn", "click ShopQuit");
 		Assert.Equal(0, Get<UIPanel>("ShopMenu").alpha);
 		Assert.Equal(1, Get<UIPanel>("GameOverMenu").alpha);
 		Assert.Null(GameObject.Find("ShopKeeper"));
-		Do("click Quit");
+		Do("click Shop");
+		Assert.Equal(1, Get<UIPanel>("ShopMenu").alpha);
+		GameControl old = GameControl.Instance;
+		Do("click ShopQuit", "click GameOverMenu/Replay", "wait 0.1");
+		Assert.NotSame(old, GameControl.Instance);
+		Do("click Menu", "click PauseMenu/Quit");
 		Assert.True(Host.quit);
 	}
 
@@ -102,7 +107,9 @@ public class PanelTests : Play
 	public void J21_ShopBrowsesAndSellsItemsForEnoughMoney()
 	{
 		StartGame("Score=0", "Money=2500");
-		Do("click Shop", "wait 1");
+		WaitFor("Canvas/GameOverPanel", 25);
+		Do("click StoreBtn", "wait 1");
+		Assert.Null(GameObject.Find("Canvas/GameOverPanel"));
 		Assert.Equal("gui_icon_slowdown", Get<UISprite>("ShopMenu/Item").spriteName);
 		Assert.Equal("shop_preview_slowdown_locked", Get<UISprite>("ShopMenu/PreView").spriteName);
 		Assert.Equal("coint_font_5", Get<UISprite>("MoneyList/Digit0").spriteName);

@@ -144,7 +144,6 @@ public class UIPopupList : MonoBehaviour
 public static class Localization
 {
 	static string[] s_languages;
-	static string s_language;
 
 	public static string[] knownLanguages
 	{
@@ -166,8 +165,8 @@ public static class Localization
 
 	public static string language
 	{
-		get { return s_language == null && knownLanguages != null ? knownLanguages[0] : s_language; }
-		set { s_language = value; }
+		get { return PlayerPrefs.GetString("Language") == "" && knownLanguages != null ? knownLanguages[0] : PlayerPrefs.GetString("Language"); }
+		set { PlayerPrefs.SetString("Language", value); }
 	}
 }
 

@@ -91,14 +91,7 @@ namespace UnityEngine
 		{
 			Time.Advance();
 			List<Component> list = new List<Component>(components);
-			foreach (Component c in list)
-			{
-				if (!c.m_started && Runs(c))
-				{
-					c.m_started = true;
-					Call(c, "Start", null);
-				}
-			}
+			StartAll();
 			foreach (Component c in list)
 			{
 				if (Runs(c))
@@ -115,6 +108,30 @@ namespace UnityEngine
 					Resume(co);
 			}
 			EndOfFrame();
+		}
+
+		static void StartAll()
+		{
+			foreach (Component c in components.ToArray())
+			{
+				if (!c.m_started && Runs(c))
+				{
+					c.m_started = true;
+					Call(c, "Start", null);
+				}
+			}
+		}
+
+		static bool Visible(Transform t)
+		{
+			float alpha = 1;
+			for (; t != null; t = t.parent)
+			{
+				UIWidget widget = t.GetComponent<UIWidget>();
+				UIPanel panel = t.GetComponent<UIPanel>();
+				alpha *= (widget == null ? 1 : widget.alpha) * (panel == null ? 1 : panel.alpha);
+			}
+			return alpha > 0;
 		}
 
 		public static void Wait(float seconds)
@@ -341,6 +358,7 @@ namespace UnityEngine
 		public static bool Tap(GameObject go, string item)
 		{
 			bool handled = false;
+			StartAll();
 			try
 			{
 				foreach (Component c in go.m_components.ToArray())
@@ -352,13 +370,13 @@ namespace UnityEngine
 					}
 				}
 				UIButton button = go.GetComponent<UIButton>();
-				if (button != null && button.enabled)
+				if (button != null && button.enabled && Visible(go.transform))
 				{
 					EventDelegate.Execute(button.onClick);
 					handled = true;
 				}
 				UIPopupList popup = go.GetComponent<UIPopupList>();
-				if (popup != null && item != null)
+				if (popup != null && popup.items.Contains(item) && Visible(go.transform))
 				{
 					popup.value = item;
 					handled = true;

@@ -42,6 +42,17 @@ namespace UnityEngine
 
 		public static void DestroyObject(Object obj) { Destroy(obj); }
 
+		public static T FindObjectOfType<T>() where T : Component
+		{
+			foreach (GameObject go in Host.objects)
+			{
+				T found = go.GetComponent<T>();
+				if (go.activeInHierarchy && found != null)
+					return found;
+			}
+			return null;
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject;
