@@ -329,6 +329,8 @@ public class EnemyControl : MonoBehaviour {
 		Landed = true;
         for (int i = 0; i < Balloonobj.Count; i++)
         {
+            if (Balloonobj[i] == null)
+                continue;
             Balloonobj[i].GetComponent<Balloon>().Pop();
         }
         yield return new WaitForSeconds(0.75f);

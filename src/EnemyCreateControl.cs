@@ -236,7 +236,7 @@ public class EnemyCreateControl : MonoBehaviour {
                     }
 
                     //每40分就生成一个水泡
-                    if ((currentscore - 1) % 40 == 0 && GameControl.Instance.CanCreateItemIndex.Count > 0)
+                    if ((currentscore - 1) % 40 == 0 && currentscore > (BubbleCount - 1) * 40 && GameControl.Instance.CanCreateItemIndex.Count > 0)
                     {
                         CreateBubble();
                         BubbleCount++;

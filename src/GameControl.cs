@@ -163,7 +163,7 @@ public class GameControl : MonoBehaviour {
             temp = temp.Remove(0,RemoveLen);
             string first = temp[0].ToString();
             string firstupper = temp[0].ToString().ToUpper();
-            temp = temp.Replace(first,firstupper);
+            temp = firstupper + temp.Substring(1);
 
             IconNames[i] = temp;
         }

@@ -127,6 +127,7 @@ public class ItemChestControl : MonoBehaviour {
 	IEnumerator bolt()
 	{
 		m_anim.SetBool("Thunder", true);
+		GameControl.Instance.Distinguish.OnGesturedised-=GuestureDown;
 		
 		yield return new WaitForSeconds(0.5f);
 		StartCoroutine("StartDestroy");

@@ -63,7 +63,7 @@ public class PlayingMenuControl : MonoBehaviour {
         ShopMenuPanel.alpha = 0;
         ShopKeeper.SetActive(false);
         GameOverMenuPanel.alpha = 1f;
-        GameObject.FindGameObjectWithTag("CurrentScore").GetComponent<UIPanel>().alpha = 0;
-        GameObject.FindGameObjectWithTag("BestScore").GetComponent<UIPanel>().alpha = 0;
+        GameObject.FindGameObjectWithTag("CurrentScore").GetComponent<UIPanel>().alpha = 1f;
+        GameObject.FindGameObjectWithTag("BestScore").GetComponent<UIPanel>().alpha = 1f;
     }
 }

@@ -123,6 +123,7 @@ public class PotionControl : MonoBehaviour {
 	}
 	void MoveEnd()
 	{
+		GameControl.Instance.Distinguish.OnGesturedised -= OnGesTureDown;
 		Destroy(gameObject);
 	}
 }

@@ -259,6 +259,7 @@ public class ShopControl : MonoBehaviour {
     }
     public void StartShow()
     {
+        lastindex = Index;
         Index = 0;
         anim.gameObject.SetActive(true);
         ShowCurrentItem();

@@ -75,8 +75,8 @@ public class WizardAnimControl : MonoBehaviour
 				NextHeadPos = new Vector3 (NextHeadPos.x * CastDir, NextHeadPos.y, 0);
 			}
 
-			WizardBody.transform.localPosition = NextBodyPos + m_trans.position;
-			WizardHead.transform.localPosition = NextHeadPos + m_trans.position;
+			WizardBody.transform.localPosition = NextBodyPos;
+			WizardHead.transform.localPosition = NextHeadPos;
 
 			timer -= PerFrameTime;
 		}

@@ -64,7 +64,7 @@ public class WizardMoveControl : MonoBehaviour
 		do {
 			m_trans.localPosition += MoveDir * CastMoveSpeed * Time.deltaTime;
 			yield return null;
-		} while (Mathf.Abs (m_trans.localPosition.x - TargetX) > 2);
+		} while ((TargetX - m_trans.localPosition.x) * MoveDir.x > 2);
 
 		m_trans.localPosition = new Vector3 (TargetX, m_trans.localPosition.y, 0);
 	}

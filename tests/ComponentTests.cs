@@ -8,6 +8,7 @@ public class ComponentTests : Play
 	public void J22_WizardCastsOnTheStrokeAndMovesWithinItsBounds()
 	{
 		StartGame();
+		Get<WizardMoveControl>("Wizard").CastMoveSpeed = 480;
 		Do("wait 1");
 		Host.Press(360, 640);
 		Do("wait 0.2");

@@ -187,11 +187,14 @@ public class GameTests : Play
 		StartGame();
 		GameObject potion = Object.Instantiate(Get<EnemyCreateControl>("EnemyCreator").Potion);
 		potion.GetComponent<PotionControl>().InitValue(1);
+		string last = potion.transform.Find("Balloon").GetComponent<SpriteRenderer>().sprite.name;
 		Assert.Equal(new Vector3(0.8f, 0.5f, 0), potion.GetComponent<PotionControl>().paths[0]);
 		Do("wait 10");
 		Assert.Equal(0, potion.transform.position.x, 2);
 		Do("wait 10.1");
 		Assert.True(potion == null);
+		Draw(last);
+		Assert.DoesNotContain("Exception", Log);
 	}
 
 	[Fact]
@@ -205,6 +208,8 @@ public class GameTests : Play
 		Assert.Equal(0.5f, Time.timeScale);
 		Do("wait 0.1");
 		Assert.True(bubble == null);
+		Do("wait 6");
+		Assert.Equal(0, Count("Bubble(Clone)"));
 	}
 
 	[Fact]
@@ -224,14 +229,17 @@ public class GameTests : Play
 	public void J18_ExtraLifeBurnsTheNextLandingEnemyAndTheWallFollows()
 	{
 		StartGame("start=1", "Score=0", "02=true");
-		GameControl.score = 1;
-		WaitFor("Bubble(Clone)", 6);
+		GameControl.score = 41;
+		Do("wait 5");
+		Draw("Vertline");
+		Draw("Slash");
 		Draw("02");
 		Assert.True(GameControl.Instance.Burned);
 		Do("wait 0.6");
 		Assert.Equal(-450, GameObject.Find("FireWall").transform.position.y);
-		GameObject first = GameObject.Find("EnemyList").transform.GetChild(0).gameObject;
-		while (GameControl.Instance.Burned)
+		GameObject first = GameObject.Find("BigEnemy(Clone)");
+		Assert.Equal(2, Balloons(first).Count);
+		for (int i = 0; i < 300 && GameControl.Instance.Burned; i++)
 			Do("wait 0.1");
 		Assert.Equal(GameState.Playing, GameControl.gamestate);
 		Assert.True(first == null);

@@ -91,6 +91,7 @@ public class PanelTests : Play
 		Assert.Null(GameObject.Find("PlayingMenu/Blend"));
 		WaitFor("Canvas/GameOverPanel", 25);
 		Do("click StoreBtn", "click ShopQuit");
+		Assert.Equal(1, Get<UIPanel>("PlayingMenu/CurrentScore").alpha);
 		Assert.Equal(0, Get<UIPanel>("ShopMenu").alpha);
 		Assert.Equal(1, Get<UIPanel>("GameOverMenu").alpha);
 		Assert.Null(GameObject.Find("ShopKeeper"));
@@ -118,6 +119,9 @@ public class PanelTests : Play
 		Assert.Equal("shop_vial_blue", Get<UISprite>("ShopMenu/ItemBg").spriteName);
 		Assert.Equal("coint_font_2", Get<UISprite>("MoneyList/Digit0").spriteName);
 		Assert.Equal("coint_font_0", Get<UISprite>("MoneyList/Digit3").spriteName);
+		Do("click ShopQuit", "click Shop", "wait 1");
+		Assert.Null(GameObject.Find("MoneyList/Digit3"));
+		Do("click Next", "wait 1");
 		Do("click ShopMenu/BuyBtn");
 		Assert.Equal(500, GameControl.Money);
 		Assert.Equal("true", PlayerPrefs.GetString("01"));

@@ -23,8 +23,8 @@ namespace Tools
                 float pixelPerUnit = 100f;
                 float height = 2f * camera.orthographicSize * pixelPerUnit;
                 float width = height * camera.aspect;
-                float x = camera.transform.position.x - width * 0.5f;
-                float y = camera.transform.position.y - height * 0.5f;
+                float x = camera.transform.position.x * pixelPerUnit - width * 0.5f;
+                float y = camera.transform.position.y * pixelPerUnit - height * 0.5f;
                 _screenRect = new Rect(x, y, width, height);
             }
             return _screenRect;

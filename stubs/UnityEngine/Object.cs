@@ -121,6 +121,8 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type)
 		{
+			if (m_destroyed)
+				throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
 			foreach (Component c in m_components)
 			{
 				if (type.IsInstanceOfType(c))
@@ -232,6 +234,8 @@ namespace UnityEngine
 
 		Coroutine StartCoroutine(IEnumerator routine, string name)
 		{
+			if (m_destroyed)
+				throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
 			Coroutine co = new Coroutine();
 			co.owner = this;
 			co.name = name;

@@ -146,6 +146,11 @@ namespace UnityEngine
 		public float normalizedTime;
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
 	public class SerializeField : Attribute { }
 
 	public class RangeAttribute : Attribute
