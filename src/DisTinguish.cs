@@ -19,7 +19,7 @@ public class DisTinguish : MonoBehaviour
     float Timer; //按下的时间
     public GameObject LinePrefab;
     public Camera cam;
-    Transform LinePoss;
+    Transform LinePos;
     Vector3 CreatePos;
     float Distance;
     Vector3 LineDir;
@@ -31,7 +31,7 @@ public class DisTinguish : MonoBehaviour
     void Start()
     {
         Timer = 0;
-        LinePoss = GameObject.FindGameObjectWithTag("LinePos").transform;
+        LinePos = GameObject.FindGameObjectWithTag("LinePos").transform;
         PointWidth = LinePrefab.GetComponent<SpriteRenderer>().bounds.size.x;
         PointNum = new List<int>();
 
@@ -65,7 +65,7 @@ public class DisTinguish : MonoBehaviour
                     {
                         CreatePos = (NextTouchPos + CurrentTouchPos) * 0.5f;
                         GameObject t = Instantiate(LinePrefab, CreatePos, Quaternion.identity);
-                        t.transform.parent = LinePoss;
+                        t.transform.parent = LinePos;
                         currentnum++;
                     }
                     else
@@ -77,7 +77,7 @@ public class DisTinguish : MonoBehaviour
                         {
                             CreatePos = Vector3.Lerp(BeginPoint, FinalPoint, i / (num - 1));
                             GameObject t = Instantiate(LinePrefab, CreatePos, Quaternion.identity);
-                            t.transform.parent = LinePoss;
+                            t.transform.parent = LinePos;
                             currentnum++;
                         }
                     }
@@ -122,11 +122,11 @@ public class DisTinguish : MonoBehaviour
 
     void DestroyLinePoint()
     {
-        StartCoroutine("DesTroyLine");
+        StartCoroutine("DestroyLine");
     }
 
     //在绘制线结束以后再将其销毁
-    IEnumerator DesTroyLine()
+    IEnumerator DestroyLine()
     {
         currentnum = 0;
         Timer = 0;
@@ -134,7 +134,7 @@ public class DisTinguish : MonoBehaviour
         int LineNum = PointNum[0];
         for (int i = 0; i < LineNum; i++)
         {
-            Destroy(LinePoss.GetChild(i).gameObject);
+            Destroy(LinePos.GetChild(i).gameObject);
         }
 
         PointNum.RemoveAt(0);

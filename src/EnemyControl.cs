@@ -61,7 +61,7 @@ public class EnemyControl : MonoBehaviour {
 		BalloonList =  GameObject.FindGameObjectWithTag("BalloonList");
 		IsFalling = false;
 		SpriteIndexs = new List<int>();
-		GameControl.Instance.Bolt += Thurnderstruck;
+		GameControl.Instance.Bolt += Thunderstruck;
 	}
 
 	void Start()
@@ -190,7 +190,7 @@ public class EnemyControl : MonoBehaviour {
 		{
 			GameObject t = Instantiate(MoneyPrefab, m_trans.position, Quaternion.identity);
 		}
-		GameControl.Instance.Bolt -= Thurnderstruck;
+		GameControl.Instance.Bolt -= Thunderstruck;
 		Destroy(gameObject);
 
 	}
@@ -313,10 +313,10 @@ public class EnemyControl : MonoBehaviour {
         }
     }
 
-	void Thurnderstruck()
+	void Thunderstruck()
 	{
 		IsFalling = true;
-		GameControl.Instance.Bolt -= Thurnderstruck;
+		GameControl.Instance.Bolt -= Thunderstruck;
 		for(int i = 0; i < Balloonobj.Count; i++)
 		{
             if (Balloonobj[i] == null)

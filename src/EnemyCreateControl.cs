@@ -149,7 +149,7 @@ public class EnemyCreateControl : MonoBehaviour {
 	{
         yield return new WaitForSeconds(1f);
 		int currentscore = 0;
-		int Enemy = 5;
+		int ball = 5;
 		do{
             if (isFirst == 0)
             {
@@ -159,10 +159,10 @@ public class EnemyCreateControl : MonoBehaviour {
                 {
                     if (EnemyNum < 2)
                     {
-                        TutorialEnemy(1, currentscore,Enemy);
+                        TutorialEnemy(1, currentscore,ball);
                     }
                     yield return new WaitForSeconds(2.0f);
-                    if (Enemy == 8)
+                    if (ball == 8)
                     {
                         HorizlineMove.SetActive(false);
                         VertlineMove.SetActive(true);
@@ -172,7 +172,7 @@ public class EnemyCreateControl : MonoBehaviour {
                         HorizlineMove.SetActive(true);
                     }
                     yield return new WaitForSeconds(6f);
-                    if (Enemy == 8 && EnemyNum == 0)
+                    if (ball == 8 && EnemyNum == 0)
                     {
                         isFirst++;
                         PlayerPrefs.SetInt("start", isFirst);
@@ -190,7 +190,7 @@ public class EnemyCreateControl : MonoBehaviour {
 
                 }
                 HasCreated = false;
-                Enemy = 8;
+                ball = 8;
             
             
             }

@@ -23,7 +23,7 @@ public class ItemChestControl : MonoBehaviour {
 	}
 	void Start()
 	{
-		GameControl.Instance.Distinguish.OnGesturedised += GuestureDown;
+		GameControl.Instance.Distinguish.OnGesturedised += GestureDown;
 	}
 	public void InitValues(int dir)
 	{
@@ -52,7 +52,7 @@ public class ItemChestControl : MonoBehaviour {
 			m_trans.Translate (Dir*MoveSpeed*Time.deltaTime);
 			if ((Dir.x == 1f && m_trans.position.x >= 0.72f) || (Dir.x == -1f && m_trans.position.x <= -0.72f))
 			{
-				GameControl.Instance.Distinguish.OnGesturedised-=GuestureDown;
+				GameControl.Instance.Distinguish.OnGesturedised-=GestureDown;
 			}
 			
 			if (Mathf.Abs(m_trans.position.x) >= 1f)
@@ -61,7 +61,7 @@ public class ItemChestControl : MonoBehaviour {
 			}
 		}
 	}
-	void GuestureDown(string name)
+	void GestureDown(string name)
 	{
 		if (name == GameControl.Instance.IconNames[CurrentIndex] )
 		{
@@ -104,7 +104,7 @@ public class ItemChestControl : MonoBehaviour {
 	IEnumerator StartDestroy()
 	{
 		m_anim.SetBool("Dead", true);
-		GameControl.Instance.Distinguish.OnGesturedised-=GuestureDown;
+		GameControl.Instance.Distinguish.OnGesturedised-=GestureDown;
 		for (int i = 0; i < GameControl.Instance.ItemChestBody.Length;i++)
 		{
 			GameObject part = Instantiate(Particles,m_trans.position,Quaternion.identity) as GameObject;
@@ -127,7 +127,7 @@ public class ItemChestControl : MonoBehaviour {
 	IEnumerator bolt()
 	{
 		m_anim.SetBool("Thunder", true);
-		GameControl.Instance.Distinguish.OnGesturedised-=GuestureDown;
+		GameControl.Instance.Distinguish.OnGesturedised-=GestureDown;
 		
 		yield return new WaitForSeconds(0.5f);
 		StartCoroutine("StartDestroy");

@@ -42,14 +42,14 @@ public class PotionControl : MonoBehaviour {
 		ht.Add ("oncomplete","MoveEnd");
 		ht.Add ("oncompletetarget",gameObject);
 		iTween.MoveTo (gameObject, ht);
-		GameControl.Instance.Distinguish.OnGesturedised += new DisTinguish.EventHandler(OnGesTureDown);
+		GameControl.Instance.Distinguish.OnGesturedised += OnGestureDown;
 
 
 
 	}
 
 
-	void OnGesTureDown(string gesturename)
+	void OnGestureDown(string gesturename)
 	{
 		if(gesturename == renderer.sprite.name)
 		{
@@ -60,7 +60,7 @@ public class PotionControl : MonoBehaviour {
 
 	IEnumerator PopAndCreate()
 	{
-		GameControl.Instance.Distinguish.OnGesturedised -= OnGesTureDown;
+		GameControl.Instance.Distinguish.OnGesturedised -= OnGestureDown;
 
 		balloonanim.Play (Animator.StringToHash ("BallPop"));
 
@@ -87,7 +87,7 @@ public class PotionControl : MonoBehaviour {
 			balloonanim.Play (Animator.StringToHash ("BallPopReCreate"));
 
 			currentindex = Random.Range (3, length);
-			while (RePeat (currentindex))
+			while (Repeat (currentindex))
 			{
 				currentindex = Random.Range (3, length);
 			}
@@ -107,10 +107,10 @@ public class PotionControl : MonoBehaviour {
 		
 			renderer.sprite=GameControl.Instance.BalloonSprites[currentindex];
 			renderer.color = Color.white;
-			GameControl.Instance.Distinguish.OnGesturedised += OnGesTureDown;
+			GameControl.Instance.Distinguish.OnGesturedised += OnGestureDown;
 		}
 	}
-	bool RePeat(int index)
+	bool Repeat(int index)
 	{
 		for (int i = 0; i < 5 - life;i++)
 		{
@@ -123,7 +123,7 @@ public class PotionControl : MonoBehaviour {
 	}
 	void MoveEnd()
 	{
-		GameControl.Instance.Distinguish.OnGesturedised -= OnGesTureDown;
+		GameControl.Instance.Distinguish.OnGesturedised -= OnGestureDown;
 		Destroy(gameObject);
 	}
 }

@@ -7,7 +7,7 @@ public class fire : MonoBehaviour
 
 	public int FrameRate;
 
-	private float FramePerTime;
+	private float PerFrameTime;
 
 	private float timer;
 
@@ -33,7 +33,7 @@ public class fire : MonoBehaviour
 	void FireUp ()
 	{
 		if (!OnFire) {
-			FramePerTime = 1f / FrameRate;
+			PerFrameTime = 1f / FrameRate;
 			timer = 0;
 			Down = false;
 			OnFire = true;
@@ -53,8 +53,8 @@ public class fire : MonoBehaviour
 		currentindex = 0;
 		UpdateChildSprite (currentindex);
 		while (true) {
-			if (timer >= FramePerTime) {
-				timer -= FramePerTime;
+			if (timer >= PerFrameTime) {
+				timer -= PerFrameTime;
 				currentindex++;
 				if (currentindex == 4) {
 					currentindex = 0;
