@@ -224,7 +224,7 @@ public static class Scenes
 		creator.CreatePos = new Vector3(0, 1.4f, 0);
 		creator.Xoffset = 0.5f;
 		creator.NormalEnemys = new GameObject[3];
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < creator.NormalEnemys.Length; i++)
 			creator.NormalEnemys[i] = Enemy("Enemy" + i, column, flame, blast, balloon, particle, coin);
 		creator.BigEnemy = Enemy("BigEnemy", column, flame, blast, balloon, particle, coin);
 		creator.DarkEnemy = Enemy("DarkEnemy", column, flame, blast, balloon, particle, coin);
@@ -352,7 +352,7 @@ public static class Scenes
 			buttonAtlas.spriteList.Add(Frame("gui_icon_" + icon));
 		GameObject atlases = Make("PreviewAtlases", null);
 		UIAtlas[] previews = new UIAtlas[8];
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < previews.Length; i++)
 			previews[i] = Atlas("Preview" + i, atlases, "preview_" + i + "_", 4);
 
 		PlayingMenuControl playing = Make("PlayingMenu", null, typeof(PlayingMenuControl)).GetComponent<PlayingMenuControl>();

@@ -188,7 +188,7 @@ public class EnemyControl : MonoBehaviour {
 		Instantiate(exploedprefab, m_trans.position + Vector3.down * 0.02f, Quaternion.identity);
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject t = Instantiate(MoneyPrefab, m_trans.position, Quaternion.identity);
+			Instantiate(MoneyPrefab, m_trans.position, Quaternion.identity);
 		}
 		GameControl.Instance.Bolt -= Thunderstruck;
 		Destroy(gameObject);
@@ -208,7 +208,7 @@ public class EnemyControl : MonoBehaviour {
 		if(GameControl.score < 5)
 		{
             int[] small = { 5, 8 };
-            int index = UnityEngine.Random.Range(0, 2);
+            int index = UnityEngine.Random.Range(0, small.Length);
             minindex = small[index];
             maxindex = minindex;
 		}
@@ -216,7 +216,7 @@ public class EnemyControl : MonoBehaviour {
 		if(GameControl.score >= 5 && GameControl.score <= 10)
 		{
             int[] normal = {3,5,7,8};
-            minindex = normal[UnityEngine.Random.Range(0,4)];
+            minindex = normal[UnityEngine.Random.Range(0,normal.Length)];
             maxindex = minindex;
 		}
 

@@ -120,7 +120,7 @@ public class GameControl : MonoBehaviour {
             Money = PlayerPrefs.GetInt("Money");
             for (int i = 0; i < ItemNames.Length;i++ )
             {
-                if(PlayerPrefs.GetString(ItemNames[i].ToString())=="true")
+                if(PlayerPrefs.GetString(ItemNames[i])=="true")
                 {
                     CanCreateItemIndex.Add(i);
                     m_shop.Owned[i] = true;
@@ -159,11 +159,9 @@ public class GameControl : MonoBehaviour {
         IconNames = new string[Icons.Length];
         for (int i = 0; i < Icons.Length;i++ )
         {
-            string temp = Icons[i].name.ToString();
+            string temp = Icons[i].name;
             temp = temp.Remove(0,RemoveLen);
-            string first = temp[0].ToString();
-            string firstupper = temp[0].ToString().ToUpper();
-            temp = firstupper + temp.Substring(1);
+            temp = temp[0].ToString().ToUpper() + temp.Substring(1);
 
             IconNames[i] = temp;
         }

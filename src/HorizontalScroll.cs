@@ -23,7 +23,7 @@ public class HorizontalScroll : MonoBehaviour {
 		{
 			if (m_trans.localPosition.x > EndX)
 			{
-				GameObject temp = (GameObject)Instantiate(PrefabSprite,Vector3.zero,m_trans.rotation);
+				GameObject temp = Instantiate(PrefabSprite,Vector3.zero,m_trans.rotation);
 				temp.transform.parent = m_trans.parent;
 				temp.transform.localScale = m_trans.localScale;
 				temp.transform.localPosition = new Vector3(CreateX,m_trans.localPosition.y,0);

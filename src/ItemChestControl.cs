@@ -107,7 +107,7 @@ public class ItemChestControl : MonoBehaviour {
 		GameControl.Instance.Distinguish.OnGesturedised-=GestureDown;
 		for (int i = 0; i < GameControl.Instance.ItemChestBody.Length;i++)
 		{
-			GameObject part = Instantiate(Particles,m_trans.position,Quaternion.identity) as GameObject;
+			GameObject part = Instantiate(Particles,m_trans.position,Quaternion.identity);
 			part.GetComponent<SpriteRenderer>().sprite = GameControl.Instance.ItemChestBody[i];
 		}
 

@@ -233,9 +233,9 @@ public class ShopControl : MonoBehaviour {
             Owned[Index] = true;
             GameControl.Money -= CostMoney[Index];
             GameControl.Instance.CanCreateItemIndex.Add(Index);
-            PlayerPrefs.SetString(GameControl.Instance.ItemNames[Index].ToString(), "true");
+            PlayerPrefs.SetString(GameControl.Instance.ItemNames[Index], "true");
 
-            Debug.Log(PlayerPrefs.GetString(GameControl.Instance.ItemNames[Index].ToString()));
+            Debug.Log(PlayerPrefs.GetString(GameControl.Instance.ItemNames[Index]));
             ShowCurrentItem();
         }
     }
