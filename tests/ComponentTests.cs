@@ -5,7 +5,7 @@ using Xunit;
 public class ComponentTests : Play
 {
 	[Fact]
-	public void J22_WizardCastsOnTheStrokeAndMovesWithinItsBounds()
+	public void WizardCastsOnTheStrokeAndMovesWithinItsBounds()
 	{
 		StartGame();
 		Get<WizardMoveControl>("Wizard").CastMoveSpeed = 480;
@@ -25,7 +25,7 @@ public class ComponentTests : Play
 	}
 
 	[Fact]
-	public void J23_CloudsScrollSpawnTheirFollowerAndGoAndTheBirdDrifts()
+	public void CloudsScrollSpawnTheirFollowerAndGoAndTheBirdDrifts()
 	{
 		StartGame();
 		GameObject cloud = GameObject.Find("Sky/Cloud");
@@ -37,7 +37,7 @@ public class ComponentTests : Play
 	}
 
 	[Fact]
-	public void J27_SmallComponents()
+	public void SmallComponents()
 	{
 		StartGame();
 		ActRotatorExample rotator = new GameObject("Rotator").AddComponent<ActRotatorExample>();

@@ -5,7 +5,7 @@ using Xunit;
 public class GameTests : Play
 {
 	[Fact]
-	public void J7_FirstRunTutorialEndsOnceBothEnemiesAreCleared()
+	public void FirstRunTutorialEndsOnceBothEnemiesAreCleared()
 	{
 		StartGame();
 		Do("wait 4");
@@ -32,7 +32,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J8_GesturePopsItsBalloonAndTheEnemyFallsAndGoes()
+	public void GesturePopsItsBalloonAndTheEnemyFallsAndGoes()
 	{
 		StartGame();
 		Do("wait 4");
@@ -67,7 +67,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J9_LandedEnemyEndsTheGameAndEveryThirdFailureShowsAnAd()
+	public void LandedEnemyEndsTheGameAndEveryThirdFailureShowsAnAd()
 	{
 		StartGame("FailTimes=2");
 		Assert.NotNull(WaitFor("Canvas/GameOverPanel", 25));
@@ -105,7 +105,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J10_ReplayReloadsTheGame()
+	public void ReplayReloadsTheGame()
 	{
 		StartGame();
 		WaitFor("Canvas/GameOverPanel", 25);
@@ -122,7 +122,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J13_PropsSpendStockOrOpenTheBoostPanel()
+	public void PropsSpendStockOrOpenTheBoostPanel()
 	{
 		StartGame("start=1", "prop1=1", "prop2=1");
 		Do("wait 2", "click Prop1");
@@ -140,7 +140,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J15_ItemChestBreaksOnItsIconsGestureOrOnThunder()
+	public void ItemChestBreaksOnItsIconsGestureOrOnThunder()
 	{
 		StartGame("start=1");
 		GameControl.score = 21;
@@ -164,7 +164,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J16_PotionPopsFiveTimesThenGoes()
+	public void PotionPopsFiveTimesThenGoes()
 	{
 		StartGame("start=1", "Score=0", "00=true");
 		GameControl.score = 21;
@@ -198,7 +198,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J17_BubbleShowsAnOwnedItemAndItsGestureUsesIt()
+	public void BubbleShowsAnOwnedItemAndItsGestureUsesIt()
 	{
 		StartGame("start=1", "Score=0", "00=true");
 		GameControl.score = 1;
@@ -226,7 +226,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J18_ExtraLifeBurnsTheNextLandingEnemyAndTheWallFollows()
+	public void ExtraLifeBurnsTheNextLandingEnemyAndTheWallFollows()
 	{
 		StartGame("start=1", "Score=0", "02=true");
 		GameControl.score = 41;
@@ -248,7 +248,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J19_AtMostOneDarkAndOneBigEnemyWithTheirBalloons()
+	public void AtMostOneDarkAndOneBigEnemyWithTheirBalloons()
 	{
 		StartGame("start=1");
 		GameControl.score = 21;

@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests : Play
 {
 	[Fact]
-	public void J1_PlayLoadsTheGameScene()
+	public void PlayLoadsTheGameScene()
 	{
 		Do("click PlayBtn");
 		Assert.NotNull(GameObject.Find("GameControl"));
@@ -12,7 +12,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J2_SoundButtonMutesAndTheNextStartKeepsIt()
+	public void SoundButtonMutesAndTheNextStartKeepsIt()
 	{
 		Do("click SoundBtn");
 		Assert.Equal(0, Get<AudioSource>("SoundManager").volume);
@@ -27,7 +27,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J3_MoreButtonsAskForTheMoreGamesAd()
+	public void MoreButtonsAskForTheMoreGamesAd()
 	{
 		Do("click MoreBtn");
 		StartGame();
@@ -36,7 +36,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J4_StartLogAnimatesThenTheMenuShowsAndStartPlays()
+	public void StartLogAnimatesThenTheMenuShowsAndStartPlays()
 	{
 		Do("wait 1");
 		Assert.NotEqual("start_00", Get<UISprite>("StartLog/Title").spriteName);
@@ -50,7 +50,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J5_OptionMenuPausesAndSwapsSpriteSets()
+	public void OptionMenuPausesAndSwapsSpriteSets()
 	{
 		Do("wait 5.1", "click Option");
 		Assert.Equal(0, Time.timeScale);
@@ -69,7 +69,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J6_LanguagePopupListsLocalizationsLanguages()
+	public void LanguagePopupListsLocalizationsLanguages()
 	{
 		Do("wait 0.1");
 		Assert.Equal(new string[] { "English", "Chinese" }, Get<UIPopupList>("Language").items.ToArray());

@@ -4,7 +4,7 @@ using Xunit;
 public class PanelTests : Play
 {
 	[Fact]
-	public void J11_PauseStopsTimeMusicFlipsAndBackResumes()
+	public void PauseStopsTimeMusicFlipsAndBackResumes()
 	{
 		StartGame();
 		Do("click PauseBtn");
@@ -22,7 +22,7 @@ public class PanelTests : Play
 	}
 
 	[Fact]
-	public void J12_TutorialPanelPagesThroughAndOkResumes()
+	public void TutorialPanelPagesThroughAndOkResumes()
 	{
 		StartGame();
 		Do("click TutorialBtn");
@@ -52,7 +52,7 @@ public class PanelTests : Play
 	}
 
 	[Fact]
-	public void J14_BoostShopSellsTheChosenPropForCoins()
+	public void BoostShopSellsTheChosenPropForCoins()
 	{
 		StartGame();
 		Do("click Prop2", "wait 0.1");
@@ -72,7 +72,7 @@ public class PanelTests : Play
 	}
 
 	[Fact]
-	public void J20_PlayingMenuPausesResumesReplaysShopsAndQuits()
+	public void PlayingMenuPausesResumesReplaysShopsAndQuits()
 	{
 		StartGame("start=1", "prop2=1");
 		Do("wait 14", "click Menu");
@@ -105,7 +105,7 @@ public class PanelTests : Play
 	}
 
 	[Fact]
-	public void J21_ShopBrowsesAndSellsItemsForEnoughMoney()
+	public void ShopBrowsesAndSellsItemsForEnoughMoney()
 	{
 		StartGame("Score=0", "Money=2500");
 		WaitFor("Canvas/GameOverPanel", 25);
@@ -137,7 +137,7 @@ public class PanelTests : Play
 	}
 
 	[Fact]
-	public void J24_AndroidManagerReachesAnActivityWithNoAdsAndNoBilling()
+	public void AndroidManagerReachesAnActivityWithNoAdsAndNoBilling()
 	{
 		StartGame();
 		AndroidManager.ShowIntersAds();
@@ -155,7 +155,7 @@ public class PanelTests : Play
 	}
 
 	[Fact]
-	public void J25_TipsShowThenGo()
+	public void TipsShowThenGo()
 	{
 		StartGame();
 		Panel_Tip.Tip("hello");

@@ -6,7 +6,7 @@ using Xunit;
 public class ToolsTests : Play
 {
 	[Fact]
-	public void J26_CameraManagerConvertsBetweenScreenUiAndWorld()
+	public void CameraManagerConvertsBetweenScreenUiAndWorld()
 	{
 		CameraManager manager = new CameraManager();
 		CanvasScaler scaler = Get<CanvasScaler>("Canvas");
