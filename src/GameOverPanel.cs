@@ -26,14 +26,14 @@ public class GameOverPanel : PanelCore
         // Restored first, since timeScale persists into the reloaded scene.
         Time.timeScale = 1;
         ClosePanel();
-        CloseComplete = ToStar;
+        CloseComplete = ToStart;
     }
-    void ToStar()
+    void ToStart()
     {
         GameControl.gamestate = GameState.Playing;
         Application.LoadLevel(1);
         // Unhooks itself so later closes do not reload again.
-        CloseComplete -= ToStar;
+        CloseComplete -= ToStart;
     }
     void OnClickStore()
     {

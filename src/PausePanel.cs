@@ -33,14 +33,14 @@ public class PausePanel : PanelCore
         // Set before reloading, since timeScale persists across scene loads.
         Time.timeScale = 1;
         ClosePanel();
-        CloseComplete = ToStar;
+        CloseComplete = ToStart;
     }
-    void ToStar()
+    void ToStart()
     {
         GameControl.gamestate = GameState.Playing;
         Application.LoadLevel(1);
         // Unhooks itself so later closes do not reload the level.
-        CloseComplete -= ToStar;
+        CloseComplete -= ToStart;
     }
     void OnClickMusic()
     {
